@@ -43,9 +43,9 @@ public class Player : Entity
     {
         float horizontal = Input.GetAxisRaw("Horizontal");
         float vertical = Input.GetAxisRaw("Vertical");
-        // Opposite keys cancel out, so pressing both counts as standing still for the run
-        // animation.
-        int key = (int)horizontal + (int)vertical;
+        // Opposite keys of one axis cancel out inside GetAxisRaw; the two axes never cancel each
+        // other, so any diagonal counts as running.
+        int key = (int)horizontal | (int)vertical;
         Move(horizontal, vertical);
 
         FindObjectOfType<PlayerBatteryHp>().SetPlayerHealth((int)_hp, 0, (int)_maxhp);
