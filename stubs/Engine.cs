@@ -19,7 +19,7 @@ namespace UnityEngine
             var behaviours = Object.FindObjectsOfType<MonoBehaviour>();
             void SendAll(string message)
             {
-                foreach (MonoBehaviour behaviour in behaviours.Where(b => b && b.started))
+                foreach (MonoBehaviour behaviour in behaviours.Where(b => b))
                 {
                     behaviour.Send(message);
                 }
@@ -36,15 +36,19 @@ namespace UnityEngine
             }
             var colliders = Object.FindObjectsOfType<Collider>();
             var now = new HashSet<(Collider, Collider)>();
-            foreach (Collider a in colliders)
+            for (int i = 0; i < colliders.Length; i++)
             {
-                foreach (Collider b in colliders.SkipWhile(c => c != a).Skip(1).Where(b => a && b && a.gameObject != b.gameObject && a.Touches(b)))
+                for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    now.Add((a, b));
-                    foreach (var message in touching.Contains((a, b)) ? new[] { "OnTriggerStay" } : new[] { "OnTriggerEnter", "OnTriggerStay" })
+                    Collider a = colliders[i], b = colliders[j];
+                    if (a && b && a.gameObject != b.gameObject && a.Touches(b))
                     {
-                        Tell(a, message, b);
-                        Tell(b, message, a);
+                        now.Add((a, b));
+                        if (!touching.Contains((a, b)))
+                        {
+                            Tell(a, b, "OnTriggerEnter");
+                        }
+                        Tell(a, b, "OnTriggerStay");
                     }
                 }
             }
@@ -75,11 +79,15 @@ namespace UnityEngine
             SceneManager.builders.GetValueOrDefault(index)?.Invoke();
         }
 
-        static void Tell(Collider collider, string message, Collider other)
+        // Each script on either object hears of the other.
+        static void Tell(Collider a, Collider b, string message)
         {
-            foreach (MonoBehaviour behaviour in collider.gameObject.components.OfType<MonoBehaviour>().ToList().Where(b => b && other))
+            foreach (var (collider, other) in new[] { (a, b), (b, a) })
             {
-                behaviour.Send(message, other);
+                foreach (MonoBehaviour behaviour in collider.gameObject.components.OfType<MonoBehaviour>().ToList().Where(s => s && other))
+                {
+                    behaviour.Send(message, other);
+                }
             }
         }
     }
