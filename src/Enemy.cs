@@ -76,9 +76,8 @@ public class Enemy : Entity
         var explosion = prefabExplosion;
         var pos = new Vector3(this.transform.position.x, 0.5f, this.transform.position.z);
         explosionSystem = Instantiate(explosion, pos, Quaternion.identity);
-        // The explosion is cleaned up by a delayed call on this enemy, which is destroyed right
-        // after.
-        Invoke("RemoveExplosion", EXPLOSION_DURATION);
+        // The explosion removes itself later, since this enemy is destroyed right after.
+        Destroy(explosionSystem.gameObject, EXPLOSION_DURATION);
     }
 
     private void RemoveExplosion()

@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static List<GameObject> scene = new();
-        internal static List<(MonoBehaviour target, string method, float time)> invokes = new();
+        internal static List<(Object target, Action call, float time)> invokes = new();
         static HashSet<(Collider, Collider)> touching = new();
 
         public static void Frame()
@@ -57,7 +57,11 @@ namespace UnityEngine
             foreach (var call in invokes.Where(c => c.time <= Time.time).ToList())
             {
                 invokes.Remove(call);
-                call.target.Send(call.method);
+                // Destroying an object cancels what was pending on it.
+                if (call.target)
+                {
+                    call.call();
+                }
             }
             scene.RemoveAll(o => !o);
             Time.time += Time.deltaTime;

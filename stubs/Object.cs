@@ -27,6 +27,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => obj.destroyed = true;
 
+        public static void Destroy(Object obj, float t) => Engine.invokes.Add((obj, () => Destroy(obj), Time.time + t));
+
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.scene.Where(o => o).SelectMany(o => o.components.OfType<T>()).ToArray();
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
@@ -78,7 +80,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+        public void Invoke(string methodName, float time) => Engine.invokes.Add((this, () => Send(methodName), Time.time + time));
 
         // Messages go by name to the script's own methods, private ones too.
         internal void Send(string message, params object[] args)
