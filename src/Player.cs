@@ -86,6 +86,7 @@ public class Player : Entity
 
     public override void die()
     {
+        FindObjectOfType<Score>().saveScore();
         SceneManager.LoadScene(2);
     }
 }

@@ -132,9 +132,11 @@ public class JobTests : GameTest
         Assert.Equal(95.5f, player._hp);
         Assert.Equal(0.95f, Find<PlayerBatteryHp>().ImgHealthBar.fillAmount, 3);
         player._hp = 4;
+        Find<Score>().addScore(7);
         Spawn<Enemy>(player.transform.position);
         Frames(1);
         Assert.Equal(2, SceneManager.active);
+        Assert.Equal(7, PlayerPrefs.GetInt("DATA1"));
     }
 
     [Fact]
