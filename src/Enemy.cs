@@ -60,22 +60,21 @@ public class Enemy : Entity
 
     private void SpawnBonus()
     {
-        float valu = Random.value;
+        float roll = Random.value;
         // With the default 0.3, about three kills in ten drop the bonus, and none if no prefab is
         // set.
-        if (_spawnWhenDie && valu <= spawnWhenDieProbability)
+        if (_spawnWhenDie && roll <= spawnWhenDieProbability)
         {
-            Vector3 an_pos = new Vector3(this.transform.position.x, 0.5f, this.transform.position.z);
-            Instantiate(_spawnWhenDie, an_pos, Quaternion.identity);
+            Vector3 pos = new Vector3(this.transform.position.x, 0.5f, this.transform.position.z);
+            Instantiate(_spawnWhenDie, pos, Quaternion.identity);
         }
     }
 
     private void Explode()
     {
         srcExplosion.PlayOneShot(clipExplosion);
-        var explosion = prefabExplosion;
         var pos = new Vector3(this.transform.position.x, 0.5f, this.transform.position.z);
-        explosionSystem = Instantiate(explosion, pos, Quaternion.identity);
+        explosionSystem = Instantiate(prefabExplosion, pos, Quaternion.identity);
         // The explosion removes itself later, since this enemy is destroyed right after.
         Destroy(explosionSystem.gameObject, EXPLOSION_DURATION);
     }
