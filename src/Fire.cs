@@ -9,13 +9,13 @@ public class Fire : MonoBehaviour
 
     public AudioClip clipTakeDmg;
 
-    private AudioSource srcExplosion;
+    private AudioSource audioSource;
 
     // Start is called before the first frame update
     void Start()
     {
         _hp = _maxhp;
-        srcExplosion = FindObjectOfType<AudioSource>();
+        audioSource = FindObjectOfType<AudioSource>();
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public class Fire : MonoBehaviour
             // An enemy reaching the fire costs 40 health and 3 points.
             receive_damage(40);
             FindObjectOfType<Score>().addScore(-3);
-            srcExplosion.PlayOneShot(clipTakeDmg);
+            audioSource.PlayOneShot(clipTakeDmg);
         }
     }
 

@@ -17,12 +17,12 @@ public class Weapon : MonoBehaviour
     public GameObject _prefab;
 
     public AudioClip clipSword;
-    private AudioSource srcExplosion;
+    private AudioSource audioSource;
 
     // Start is called before the first frame update
     void Start()
     {
-        srcExplosion = FindObjectOfType<AudioSource>();
+        audioSource = FindObjectOfType<AudioSource>();
         doSound = type.none;
         lastDoSoundS = 0;
     }
@@ -60,10 +60,10 @@ public class Weapon : MonoBehaviour
 
             switch (doSound) {
                 case type.bas:
-                    srcExplosion.PlayOneShot(clipSword);
+                    audioSource.PlayOneShot(clipSword);
                     break;
                 case type.spe:
-                    srcExplosion.PlayOneShot(clipSword);
+                    audioSource.PlayOneShot(clipSword);
                     break;
                 default: break;
             }
