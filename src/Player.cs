@@ -11,13 +11,13 @@ public class Player : Entity
     private Rigidbody rb;
 
     private Camera _camera;
-    private Vector3 _vector3;
+    private Vector3 _cameraOffset;
 
     private Animator _animator;
 
     public AudioClip clipSword;
 
-    private AudioSource srcExplosion;
+    private AudioSource audioSource;
 
     public int _powerCell = 0;
     
@@ -29,8 +29,8 @@ public class Player : Entity
         _animator = GetComponent<Animator>();
         _camera = Camera.main;
         // The camera's initial position becomes a fixed offset from the player.
-        _vector3 = _camera.transform.position;
-        srcExplosion = FindObjectOfType<AudioSource>();
+        _cameraOffset = _camera.transform.position;
+        audioSource = FindObjectOfType<AudioSource>();
     }
 
     public void Pickup()
@@ -50,7 +50,7 @@ public class Player : Entity
 
         FindObjectOfType<PlayerBatteryHp>().SetPlayerHealth((int)_hp, 0, (int)_maxhp);
 
-        _camera.transform.position = transform.position + _vector3;
+        _camera.transform.position = transform.position + _cameraOffset;
 
         // Space wins over O; holding either replays the animation every frame.
         if (Input.GetKey(KeyCode.Space))
