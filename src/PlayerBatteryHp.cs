@@ -25,7 +25,7 @@ public class PlayerBatteryHp : MonoBehaviour
             _curHealthValue = health;
             // Divides by the range width but does not subtract the minimum, so it is right only
             // with min 0; 50 of 0..100 gives 0.5.
-            _curHealthPercent = ((float)_curHealthValue / (float)(maxHp - minHp));
+            _curHealthPercent = (float)_curHealthValue / (maxHp - minHp);
         }
         ImgHealthBar.fillAmount = _curHealthPercent;
     }
@@ -35,7 +35,7 @@ public class PlayerBatteryHp : MonoBehaviour
         if (charge != _curBatteryValue)
         {
             _curBatteryValue = charge;
-            _curBatteryPercent = ((float)_curBatteryValue / (float)(maxCharge - minCharge));
+            _curBatteryPercent = (float)_curBatteryValue / (maxCharge - minCharge);
         }
         ImgBatteryCharge.fillAmount = _curBatteryPercent;
     }
