@@ -3,9 +3,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// One test for each job of the game, in the order of shared/jobs.md.
+/// One test for each thing the game does, from the menu to the high-score screen.
 /// </summary>
-public class JobTests : GameTest
+public class GameplayTests : GameTest
 {
     static void Click(string button)
     {
